@@ -63,8 +63,12 @@ namespace Example
             }
             foreach (PropertyInfo property in properties.Where(p => p.IsDefined(typeof(CallParameterAttribute))).OrderBy(p => p.GetCustomAttribute<CallParameterAttribute>().Order))
             {
-                var files = property.GetValue(call) as IDictionary<int, byte[]>;
-                object value = files == null ? property.GetValue(call) : string.Join(", ", files.OrderBy(f => f.Key).Select(f => f.Key + ": " + f.Value.Length + " bytes"));
+                object value = property.GetValue(call);
+                var files = value as IDictionary<int, byte[]>;
+                if (files != null)
+                {
+                    value = string.Join(", ", files.OrderBy(f => f.Key).Select(f => f.Key + ": " + f.Value.Length + " bytes"));
+                }
                 Console.WriteLine("  {0} = {1}", property.GetCustomAttribute<CallParameterAttribute>().Name, value);
             }
         }
