@@ -2,7 +2,6 @@ using CYLATRO.Infrastructure.Modularity;
 
 using CYLATRO.Infrastructure.Ioc;
 
-using IModule = CYLATRO.Infrastructure.Modularity.IModule;
 using CYLATRO.Wawi.Contracts.Marktplatzverwaltung.Sync.eBay;
 
 namespace CYLATRO.Wawi.EazyAuction.Synchronization.Ebay
