@@ -32,8 +32,8 @@ namespace CYLATRO.Wawi.EazyAuction.Synchronization.Ebay
         {
             // Every call in this assembly is wired here, so a new call class stays unresolvable
             // until it gets a line like these.
-            _typeRegistrar.RegisterType<Contracts.Marktplatzverwaltung.Sync.eBay.IEbayCallDeleteItemPlanning, Item.Planning.DeleteItemPlanning>();
-            _typeRegistrar.RegisterType<Contracts.Marktplatzverwaltung.Sync.eBay.IUploadPictures, Pictures.UploadPictures>();
+            _typeRegistrar.RegisterType<IEbayCallDeleteItemPlanning, Item.Planning.DeleteItemPlanning>();
+            _typeRegistrar.RegisterType<IUploadPictures, Pictures.UploadPictures>();
             _typeRegistrar.RegisterType<ISynchronize, Synchronize>();
         }
 
